@@ -1789,8 +1789,9 @@ namespace CsCgrep
 			// An empty place column means a row without a file location, so no editor is started.
 			if(fullPath != "")
 			{
-				// For example place "C:\src" and file "a.cs" give "C:\src\a.cs".
-				String path = fullPath + "\\" + fileName;
+				// For example place "C:\src" and file "a.cs" give "C:\src\a.cs"; Path.Combine uses
+				// the platform's own folder separator.
+				String path = Path.Combine(fullPath, fileName);
 
 				String progFile;
 				if(applicationSettings.ExternalEditorPath.Trim() == "") {
