@@ -5,6 +5,7 @@ namespace CsCgrep
 	using System.ComponentModel;
 	using System.Drawing;
 	using System.IO;
+	using System.Linq;
 	using System.Windows.Forms;
 	using System.Text.RegularExpressions;
 	using System.Data;
@@ -1041,14 +1042,14 @@ namespace CsCgrep
 			// allocates.
 			GC.Collect();
 
+			// The search string is read once, so editing the box during a search does not change
+			// the pattern for the files not yet searched.
+			string search = this.Invoke(new GetSearchStringDelegate(GetSearchStringText)) as string;
+
 			foreach(String file in files)
 			{
 				SetStatusBarText("検索中...  " + file);
 				this.Invoke(new IncrementProgressBarDelegate(IncrementProgressBar), 1);
-
-				// The search string is re-read from the box for every file, so editing the box
-				// during a search changes the pattern for the files not yet searched.
-				string search = this.Invoke(new GetSearchStringDelegate(GetSearchStringText)) as string;
 
 				ArrayList list = cgrep.Grep(file, search);
 
@@ -1138,14 +1139,14 @@ namespace CsCgrep
 
 			foreach(String fileName in fileNames)
 			{
-				// A file matching two patterns, e.g. "*.cs;a*", is added once per pattern and so
-				// searched twice.
+				// A file matching two patterns, e.g. "*.cs;a*", is added once per pattern here and
+				// listed once by the Distinct below.
 				if(isSearchSubFolder)
 					retriever.GetAllFilesRecursive(searchPlace, fileName.Trim(), ref fileList);
 				else
 					retriever.GetAllFilesInDirectory(searchPlace, fileName.Trim(), ref fileList);
 			}
-			return fileList;
+			return new ArrayList(fileList.ToArray().Distinct().ToArray());
 		}
 
 		//****************************************************************************
@@ -1267,7 +1268,9 @@ namespace CsCgrep
 		//***************************************************************************
 		private void CallGrep()
 		{
-			if(InputDataIsValid())
+			// The search button is disabled while a search runs, so Enter in a box starts no
+			// second search either.
+			if(searchButton.Enabled && InputDataIsValid())
 			{
 				SetButtonStateOnStart();
 				SaveInputHistory();
@@ -1295,6 +1298,8 @@ namespace CsCgrep
 				// Cancel clears the results, so the export dialog reports no results after an
 				// aborted search even if rows were shown.
 				StopSearchThread();
+				// The aborted search may have suspended the grid's layout without resuming it.
+				StartResultUpdate();
 				searchResults.Clear();
 				SetStatusBarText("検索を中断しました");
 				SetButtonStateOnFinish();
@@ -1353,8 +1358,10 @@ namespace CsCgrep
 			}
 			try
 			{
-				// DirectoryInfo throws ArgumentException for paths with invalid characters; that
-				// is reported as an invalid place instead of failing the search.
+				// DirectoryInfo throws ArgumentException for paths with invalid characters,
+				// NotSupportedException for a misplaced colon and PathTooLongException for a path
+				// that is too long; these are reported as an invalid place instead of failing the
+				// search.
 				DirectoryInfo d = new DirectoryInfo(searchPlaceBox.Text);
 				if(d.Exists == false)
 				{
@@ -1362,7 +1369,7 @@ namespace CsCgrep
 					return false;
 				}
 			}
-			catch(ArgumentException exception)
+			catch(Exception exception) when (exception is ArgumentException || exception is NotSupportedException || exception is PathTooLongException)
 			{
 				Log.GetInstance().Error(exception.Message);
 				MessageUtil.ShowAlert("指定された検索場所が無効です。");
@@ -1612,7 +1619,7 @@ namespace CsCgrep
 					dialog.SelectedPath = info.FullName;
 				}
 			}
-			catch(ArgumentException) {
+			catch(Exception exception) when (exception is ArgumentException || exception is NotSupportedException || exception is PathTooLongException) {
 			}
 
 			if(FolderBrowserLauncher.ShowFolderBrowser(dialog, this) == DialogResult.OK) {
@@ -1815,8 +1822,9 @@ namespace CsCgrep
 				arguments =  arguments.Replace("%F", path);
 				arguments =  arguments.Replace("%L", lineNumber);
 				// %W takes the top history entry, which SaveInputHistory sets to the last searched
-				// string, not the current box text.
-				arguments =  arguments.Replace("%W", searchStringBox.Items[0].ToString());
+				// string, not the current box text; the box text stands in once the history is
+				// cleared.
+				arguments =  arguments.Replace("%W", searchStringBox.Items.Count > 0 ? searchStringBox.Items[0].ToString() : searchStringBox.Text);
 
 				try
 				{

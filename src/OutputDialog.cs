@@ -214,10 +214,9 @@ namespace CsCgrep
 			if (spaceRadioButton.Checked) {
 				// 右の個数が数値の場合
 				try {
-					// Only FormatException is caught; a number too large for int throws
-					// OverflowException and is not handled here.
+					// A number too large for int throws OverflowException and gets the same alert.
 					int.Parse(spaceNumBox.Text);
-				} catch (FormatException fe) {
+				} catch (Exception fe) when (fe is FormatException || fe is OverflowException) {
 					MessageUtil.ShowAlert("スペースの個数は数値で入力してください。");
 					return;
 				}
@@ -228,7 +227,7 @@ namespace CsCgrep
 				// 右の個数が数値の場合
 				try {
 					int.Parse(tabNumBox.Text);
-				} catch (FormatException fe) {
+				} catch (Exception fe) when (fe is FormatException || fe is OverflowException) {
 					MessageUtil.ShowAlert("タブの個数は数値で入力してください。");
 					return;
 				}
@@ -251,10 +250,13 @@ namespace CsCgrep
 			// 名前を付けて保存ボタンが押されたの場合
 			if(saveFileDialog.ShowDialog() == DialogResult.OK) {
 				// ファイルへ出力
-				this.DoOutput(saveFileDialog.FileName);
-				// Settings are saved only after a successful save dialog, so Cancel leaves the
-				// stored settings unchanged.
+				bool written = this.DoOutput(saveFileDialog.FileName);
+				// Settings are saved only after a successful save dialog and write, so Cancel or a
+				// failed write leaves the stored settings unchanged.
 				saveFileDialog.Dispose();
+				if (!written) {
+					return;
+				}
 
 				MessageUtil.ShowInfo("検索結果をファイルへ出力しました。");
 
@@ -273,7 +275,8 @@ namespace CsCgrep
 		/// ファイルへ出力する処理
 		/// </summary>
 		/// <param name="fileName">出力ファイル名</param>
-		private void DoOutput(String fileName)
+		/// <returns>書き込めた場合は true</returns>
+		private bool DoOutput(String fileName)
 		{
 			// マーカー用文字列を作成
 			StringBuilder sb = new StringBuilder();
@@ -306,9 +309,10 @@ namespace CsCgrep
 
 
 			// 出力ファイルストリーム
-			StreamWriter fos = new StreamWriter(fileName, false, Encoding.GetEncoding(parent.AppSettings.OutputEncoding));
+			StreamWriter fos = null;
 
 			try {
+				fos = new StreamWriter(fileName, false, Encoding.GetEncoding(parent.AppSettings.OutputEncoding));
 				// データグリッドの内容を取得する
 				foreach (SearchResult r in parent.SearchResults) {
 					// 行番号が0の行はブランク
@@ -379,16 +383,20 @@ namespace CsCgrep
 						fos.WriteLine(r.Contents);
 					}
 				}
-			} catch (System.IO.IOException ioe) {
-				// The error is reported but not rethrown, so the caller still shows the success
-				// message afterwards.
+				// Closing here raises a write error held in the buffer, such as a full disk, inside
+				// the try; the Close in finally then does nothing.
+				fos.Close();
+			} catch (Exception ioe) when (ioe is IOException || ioe is UnauthorizedAccessException) {
+				// The error is reported and false is returned, so the caller shows no success
+				// message.
 				MessageUtil.ShowAlert("ファイルの書き込み中にエラーが発生しました。");
+				return false;
 			} finally {
 				if (fos != null) {
 					fos.Close();
 				}
 			}
-
+			return true;
 		}
 
 		/// <summary>

@@ -124,6 +124,27 @@ namespace CsCgrep.Tests
 			Assert.Equal(new[] { "a.txt" }, Column(0));
 		}
 
+		[Fact]
+		public void EnterDuringASearchStartsNoSecondOneAndEditsDoNotChangeItsPattern()
+		{
+			MainWindow w = ui.Show();
+			ui.Write("a.txt", "foo\n");
+			ui.Write("b.txt", "foo\nbar\n");
+			Get<NumericUpDown>("leadingLinesToPrintBox").Value = 0;
+			Get<NumericUpDown>("trailingLinesToPrintBox").Value = 0;
+			ui.Fill(ui.Dir, "foo", "*.txt");
+			Ui.Call(w, "CallGrep");
+			Thread search = Get<Thread>("searchThread");
+
+			Ui.Call(w, "searchStringBox_KeyDown", null, new KeyEventArgs(Keys.Return));
+			// 最初の結果行が表に入ったところで、検索文字列を書き換えます。
+			Get<System.Data.DataTable>("resultTable").RowChanged += (s, e) => Get<ComboBox>("searchStringBox").Text = "bar";
+			ui.Wait();
+
+			Assert.Same(search, Get<Thread>("searchThread"));
+			Assert.Equal(new[] { "foo", "", "foo" }, Column(3));
+		}
+
 		[Theory]
 		[InlineData("", "foo", "*.txt", false, "検索場所を入力してください。")]
 		[InlineData("{dir}", "", "*.txt", false, "検索文字列を入力してください。")]
@@ -202,6 +223,8 @@ namespace CsCgrep.Tests
 			Ui.Get<RadioButton>(dialog, "anyRadioButton").Checked = true;
 			Ui.Get<TextBox>(dialog, "anyTextBox").Text = " ";
 			Assert.Equal("任意文字列を入力したください。", output());
+
+			Assert.Equal("ファイルの書き込み中にエラーが発生しました。", Ui.Modal(() => Ui.Call(dialog, "DoOutput", ui.Dir)));
 		}
 
 		[Fact]
@@ -279,11 +302,19 @@ namespace CsCgrep.Tests
 			w.AppSettings.ExternalEditorPath = "/bin/sh";
 			w.AppSettings.ExternalEditorArgs = editor + " %F %L %W";
 
-			Ui.Call(w, "dataGridView1_CellDoubleClick", null, new DataGridViewCellEventArgs(3, 1));
+			Func<string> open = () => {
+				File.Delete(editor + ".out");
+				Ui.Call(w, "dataGridView1_CellDoubleClick", null, new DataGridViewCellEventArgs(3, 1));
+				for (int i = 0; i < 200 && !(File.Exists(editor + ".out") && new FileInfo(editor + ".out").Length > 0); i++)
+					Thread.Sleep(50);
+				return File.ReadAllText(editor + ".out");
+			};
 
-			for (int i = 0; i < 200 && !(File.Exists(editor + ".out") && new FileInfo(editor + ".out").Length > 0); i++)
-				Thread.Sleep(50);
-			Assert.Equal(Path.Combine(ui.Dir, "a.txt") + " 2 foo\n", File.ReadAllText(editor + ".out"));
+			Assert.Equal(Path.Combine(ui.Dir, "a.txt") + " 2 foo\n", open());
+			// 検索文字列の履歴を消した後は、ボックスの文字列を渡します。
+			w.ClearKeywordHistory();
+			Get<ComboBox>("searchStringBox").Text = "bar";
+			Assert.Equal(Path.Combine(ui.Dir, "a.txt") + " 2 bar\n", open());
 
 			w.AppSettings.ExternalEditorPath = Path.Combine(ui.Dir, "no-editor");
 			Assert.Equal("外部エディタの起動に失敗しました。",

@@ -66,6 +66,12 @@ namespace CsCgrep.Tests
 		{
 			Fill(place, text, files);
 			Call(Window, "CallGrep");
+			Wait();
+		}
+
+		/// <summary>検索スレッドが終わるまでメッセージを処理します。</summary>
+		public void Wait()
+		{
 			DateTime limit = DateTime.Now.AddSeconds(30);
 			Thread thread;
 			while ((thread = Get<Thread>(Window, "searchThread")) != null && thread.IsAlive && DateTime.Now < limit)
