@@ -55,7 +55,7 @@ namespace CsCgrep
 			int lineNum = 0;
 			int trailingContext = 0;    // マッチした行の後ろに残っている表示行数を記録
 			// firstOutput is not reset here, so the first block of each later file always gets a
-			// separator, because lineNum - leadingContext.Count is at least 1.
+			// separator, because lastPrintedLineNum is still 0 there.
 			lastPrintedLineNum = 0;     // ファイルの先頭から1行も出力してない
 
 			StreamReader sr = null;
@@ -71,13 +71,13 @@ namespace CsCgrep
 					if ( MatchesSearchPattern( pattern, line ) )
 					{
 						// With line 5 printed last and two buffered lines, a match at 9 starts its
-						// block at 7 and gets blank rows first. A match at 7 starts at 5 and
-						// continues the earlier block.
+						// block at 7 and gets blank rows first. A match at 8 starts at 6, right
+						// after line 5, and continues the earlier block.
 						if ( firstOutput )
 						{
 							firstOutput = false;
 						}
-						else if ( ( ( lineNum - leadingContext.Count ) > lastPrintedLineNum ) )
+						else if ( lastPrintedLineNum == 0 || ( ( lineNum - leadingContext.Count ) > lastPrintedLineNum + 1 ) )
 						{
 							// マッチした行＆前の行群の先頭が、
 							// 直前に表示された行と離れている場合は

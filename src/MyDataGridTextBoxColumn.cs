@@ -41,10 +41,10 @@ namespace CsCgrep
 				// Only match lines are recoloured; all other rows keep the brushes the grid passed
 				// in.
 				if (searchResult != null && searchResult.IsMatchLine) {
-					// A new brush is made per cell paint and never disposed, so a redraw of many
-					// rows allocates many GDI brushes.
-					foreBrush = new SolidBrush(Color.Red);
-					backBrush = new SolidBrush(Color.LightGoldenrodYellow);	
+					// The system's shared brushes are used, so a cell paint makes no brush that
+					// would need disposing.
+					foreBrush = Brushes.Red;
+					backBrush = Brushes.LightGoldenrodYellow;
 				}
 			}
 
