@@ -519,8 +519,16 @@ namespace CsCgrep
 				}
 				finally
 				{
-					if ( sw != null )
-						sw.Close();
+					// After a failed write Close tries the rest of the buffer again; that error
+					// was reported above.
+					try
+					{
+						if ( sw != null )
+							sw.Close();
+					}
+					catch ( IOException )
+					{
+					}
 				}
 			}
 			return appSettingsChanged;

@@ -34,6 +34,9 @@ namespace CsCgrep
 				sw = new StreamWriter( Application.StartupPath + @"\" + ERROR_LOG_FILE_NAME, true, Encoding.GetEncoding("shift_jis") );
 				DateTime dateTime = DateTime.Now;
 				sw.WriteLine( "[" + dateTime + "] " + s );
+				// A write error such as a full disk is raised by Close, so it is closed inside the
+				// try; the Close in finally then does nothing.
+				sw.Close();
 			}
 			catch ( Exception )
 			{

@@ -393,7 +393,12 @@ namespace CsCgrep
 				return false;
 			} finally {
 				if (fos != null) {
-					fos.Close();
+					// After a failed write Close tries the rest of the buffer again; that error
+					// was reported above.
+					try {
+						fos.Close();
+					} catch (IOException) {
+					}
 				}
 			}
 			return true;
