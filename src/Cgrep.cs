@@ -274,22 +274,22 @@ namespace CsCgrep
 		{
 			// This is the line number of the oldest buffered line. A match at line 10 with two
 			// buffered lines gives lines 8 and 9.
-			int pattenCountBeforeMatch = currentLineNum - leadingContext.Count;
+			int contextLineNum = currentLineNum - leadingContext.Count;
 			foreach ( string contextLine in leadingContext )
 			{
 				// まだ出力していない行だけを出力する（前の行がマッチしているかも知れないので判定する）
-				if ( pattenCountBeforeMatch > lastPrintedLineNum )
+				if ( contextLineNum > lastPrintedLineNum )
 				{
 					if ( MatchesSearchPattern( pattern, contextLine ) )
 					{
-						PrintMatchLine( fileName, pattenCountBeforeMatch, contextLine, ref result );
+						PrintMatchLine( fileName, contextLineNum, contextLine, ref result );
 					}
 					else
 					{
-						PrintLine( fileName, pattenCountBeforeMatch, contextLine, ref result );
+						PrintLine( fileName, contextLineNum, contextLine, ref result );
 					}
 				}
-				pattenCountBeforeMatch++;
+				contextLineNum++;
 			}
 		}
 

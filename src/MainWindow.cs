@@ -1022,7 +1022,7 @@ namespace CsCgrep
 		{
 			// The line counter is reset at the start, but it is set again only when the search
 			// finds something, so an empty search shows 0.
-			this.Invoke(new SetOutputLineCountDelegate(SetOuputLineCount), 0);
+			this.Invoke(new SetOutputLineCountDelegate(SetOutputLineCount), 0);
 
 			ArrayList files = GetSearchFiles();
 
@@ -1078,7 +1078,7 @@ namespace CsCgrep
 				this.Invoke(new ChangeMatchingLinesDelegate(ChangeMatchingLines));
 				this.Invoke(new ClearCellSelectionDelegate(ClearCellSelection));
 				this.Invoke(new SetNotSortableDelegate(SetNotSortable));
-				this.Invoke(new SetOutputLineCountDelegate(SetOuputLineCount), searchResults.Count);
+				this.Invoke(new SetOutputLineCountDelegate(SetOutputLineCount), searchResults.Count);
 			}
 			this.Invoke(new StartResultUpdateDelegate(StartResultUpdate));
 			this.Invoke(new SetButtonStateDelegate(SetButtonStateOnFinish));
@@ -1566,7 +1566,7 @@ namespace CsCgrep
 		}
 
 		//*********************************************************
-		private void SetOuputLineCount(int count)
+		private void SetOutputLineCount(int count)
 		{
 			outputLineCount.Text = count.ToString();
 		}

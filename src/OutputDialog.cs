@@ -290,21 +290,21 @@ namespace CsCgrep
 			}
 
 			// セパレータ作成
-			StringBuilder separaterSb = new StringBuilder();
+			StringBuilder separatorSb = new StringBuilder();
 			if (spaceRadioButton.Checked) {
 				// The text was checked by outputButton_Click, so Parse cannot fail here; a count
 				// of 0 or less leaves the separator empty.
 				for (int i = 0; i < int.Parse(spaceNumBox.Text); i++) {
-					separaterSb.Append(" ");
+					separatorSb.Append(" ");
 				}
 			} else if (tabRadioButton.Checked) {
 				for (int i = 0; i < int.Parse(tabNumBox.Text); i++) {
-					separaterSb.Append("\t");
+					separatorSb.Append("\t");
 				}
 			} else if (commaRadioButton.Checked) {
-				separaterSb.Append(",");
+				separatorSb.Append(",");
 			} else if (anyRadioButton.Checked) {
-				separaterSb.Append(anyTextBox.Text);
+				separatorSb.Append(anyTextBox.Text);
 			}
 
 
@@ -338,7 +338,7 @@ namespace CsCgrep
 
 						// 場所か行番号か内容のどれかを出力する場合
 						if (placeCheckBox.Checked || lineNumberCheckBox.Checked || contentsCheckBox.Checked) {
-							fos.Write(separaterSb.ToString());
+							fos.Write(separatorSb.ToString());
 						}
 						// 行末に改行
 						else {
@@ -351,7 +351,7 @@ namespace CsCgrep
 
 						// 行番号か内容のどちらかを出力する場合
 						if (lineNumberCheckBox.Checked || contentsCheckBox.Checked) {
-							fos.Write(separaterSb.ToString());
+							fos.Write(separatorSb.ToString());
 						} 
 						// 行末に改行
 						else {
@@ -370,7 +370,7 @@ namespace CsCgrep
 
 						// 内容を出力する場合
 						if (contentsCheckBox.Checked) {
-							fos.Write(separaterSb.ToString());
+							fos.Write(separatorSb.ToString());
 						} 
 						// 行末に改行
 						else {
