@@ -70,8 +70,8 @@ namespace CsCgrep
 		private string markerText = "***"; // マーカーテキスト
 
 		// 文字コード設定
-		private string inputEncoding = "shift_jis";
-		private string outputEncoding = "shift_jis";
+		private string inputEncoding = Constants.SHIFT_JIS;
+		private string outputEncoding = Constants.SHIFT_JIS;
 
 		// 外部エディタの設定
 		private string externalEditorPath = "";

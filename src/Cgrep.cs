@@ -33,7 +33,7 @@ namespace CsCgrep
 		private bool firstOutput = true;
 
 		// ファイルのエンコード
-		private string fileEncoding = "shift_jis";
+		private string fileEncoding = Constants.SHIFT_JIS;
 
 		public Cgrep()
 		{

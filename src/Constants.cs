@@ -7,7 +7,8 @@ namespace CsCgrep
 		}
 
 		/// <summary>
-		/// CharaCodeSettingDialog compares saved encoding names against these exact strings.
+		/// The saved encoding names. MainWindow and CharaCodeSettingDialog compare against these exact
+		/// strings.
 		/// </summary>
 		public const string SHIFT_JIS = "shift_jis";
 		public const string UTF8 = "utf-8";

@@ -31,7 +31,7 @@ namespace CsCgrep
 			StreamWriter sw = null;
 			try
 			{
-				sw = new StreamWriter( Application.StartupPath + @"\" + ERROR_LOG_FILE_NAME, true, Encoding.GetEncoding("shift_jis") );
+				sw = new StreamWriter( Application.StartupPath + @"\" + ERROR_LOG_FILE_NAME, true, Encoding.GetEncoding(Constants.SHIFT_JIS) );
 				DateTime dateTime = DateTime.Now;
 				sw.WriteLine( "[" + dateTime + "] " + s );
 				// A write error such as a full disk is raised by Close, so it is closed inside the

@@ -878,17 +878,17 @@ namespace CsCgrep
 				// that is passed to Cgrep.
 				switch(applicationSettings.InputEncoding)
 				{
-					case "shift_jis":
+					case Constants.SHIFT_JIS:
 						inputSjisMenuItem.Checked = true;
 						inputUtf8MenuItem.Checked = false;
 						inputEucMenuItem.Checked  = false;
 						break;
-					case "utf-8":
+					case Constants.UTF8:
 						inputSjisMenuItem.Checked = false;
 						inputUtf8MenuItem.Checked = true;
 						inputEucMenuItem.Checked  = false;
 						break;
-					case "euc-jp":
+					case Constants.EUC:
 						inputSjisMenuItem.Checked = false;
 						inputUtf8MenuItem.Checked = false;
 						inputEucMenuItem.Checked  = true;
@@ -901,17 +901,17 @@ namespace CsCgrep
 				}
 				switch(applicationSettings.OutputEncoding)
 				{
-					case "shift_jis":
+					case Constants.SHIFT_JIS:
 						outputSjisMenuItem.Checked = true;
 						outputUtf8MenuItem.Checked = false;
 						outputEucMenuItem.Checked  = false;
 						break;
-					case "utf-8":
+					case Constants.UTF8:
 						outputSjisMenuItem.Checked = false;
 						outputUtf8MenuItem.Checked = true;
 						outputEucMenuItem.Checked  = false;
 						break;
-					case "euc-jp":
+					case Constants.EUC:
 						outputSjisMenuItem.Checked = false;
 						outputUtf8MenuItem.Checked = false;
 						outputEucMenuItem.Checked  = true;
@@ -1403,10 +1403,11 @@ namespace CsCgrep
 			if(searchPlaceBox.Items.Contains(searchPlaceBox.Text) == false)
 			{
 				// The history is moved to the front in both branches; the settings object receives
-				// every entry, and the box list is capped at 10 only when a new item is added.
+				// every entry, and the box list is capped at the same maximum only when a new item
+				// is added.
 				applicationSettings.AddFolderHistory(searchPlaceBox.Text);
 				searchPlaceBox.Items.Insert(0, searchPlaceBox.Text);
-				if(searchPlaceBox.Items.Count > 10)
+				if(searchPlaceBox.Items.Count > ApplicationSettings.FOLDER_HISTORY_MAX)
 				{
 					searchPlaceBox.Items.RemoveAt(searchPlaceBox.Items.Count - 1);
 				}
@@ -1430,7 +1431,7 @@ namespace CsCgrep
 			{
 				applicationSettings.AddKeywordHistory(searchStringBox.Text);
 				searchStringBox.Items.Insert(0, searchStringBox.Text);
-				if(searchStringBox.Items.Count > 10)
+				if(searchStringBox.Items.Count > ApplicationSettings.KEYWORD_HISTORY_MAX)
 				{
 					searchStringBox.Items.RemoveAt(searchStringBox.Items.Count - 1);
 				}
@@ -1451,7 +1452,7 @@ namespace CsCgrep
 			{
 				applicationSettings.AddFileNameHistory(fileNameBox.Text);
 				fileNameBox.Items.Insert(0, fileNameBox.Text);
-				if(fileNameBox.Items.Count > 10)
+				if(fileNameBox.Items.Count > ApplicationSettings.FILENAME_HISTORY_MAX)
 				{
 					fileNameBox.Items.RemoveAt(fileNameBox.Items.Count - 1);
 				}
@@ -1716,7 +1717,7 @@ namespace CsCgrep
 			inputUtf8MenuItem.Checked = false;
 			inputEucMenuItem.Checked  = false;
 
-			applicationSettings.InputEncoding = "shift_jis";
+			applicationSettings.InputEncoding = Constants.SHIFT_JIS;
 		}
 
 		//*********************************************************
@@ -1726,7 +1727,7 @@ namespace CsCgrep
 			inputUtf8MenuItem.Checked = true;
 			inputEucMenuItem.Checked  = false;
 
-			applicationSettings.InputEncoding = "utf-8";
+			applicationSettings.InputEncoding = Constants.UTF8;
 		}
 
 		//*********************************************************
@@ -1736,7 +1737,7 @@ namespace CsCgrep
 			inputUtf8MenuItem.Checked = false;
 			inputEucMenuItem.Checked  = true;
 
-			applicationSettings.InputEncoding = "euc-jp";
+			applicationSettings.InputEncoding = Constants.EUC;
 		}
 
 		//*********************************************************
@@ -1746,7 +1747,7 @@ namespace CsCgrep
 			outputUtf8MenuItem.Checked = false;
 			outputEucMenuItem.Checked  = false;
 
-			applicationSettings.OutputEncoding = "shift_jis";
+			applicationSettings.OutputEncoding = Constants.SHIFT_JIS;
 		}
 
 		//*********************************************************
@@ -1756,7 +1757,7 @@ namespace CsCgrep
 			outputUtf8MenuItem.Checked = true;
 			outputEucMenuItem.Checked  = false;
 
-			applicationSettings.OutputEncoding = "utf-8";
+			applicationSettings.OutputEncoding = Constants.UTF8;
 		}
 
 		//*********************************************************
@@ -1766,7 +1767,7 @@ namespace CsCgrep
 			outputUtf8MenuItem.Checked = false;
 			outputEucMenuItem.Checked  = true;
 
-			applicationSettings.OutputEncoding = "euc-jp";
+			applicationSettings.OutputEncoding = Constants.EUC;
 		}
 
 		//*********************************************************

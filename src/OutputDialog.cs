@@ -282,7 +282,7 @@ namespace CsCgrep
 			StringBuilder sb = new StringBuilder();
 			if (markerCheckBox.Checked) {
 				// マーカー文字列のバイト数を取得
-				int numByte = Encoding.GetEncoding("shift_jis").GetByteCount(markerTextBox.Text);
+				int numByte = Encoding.GetEncoding(Constants.SHIFT_JIS).GetByteCount(markerTextBox.Text);
 				// マーカー文字列と同じ長さの半角スペースをセットしておく
 				for (int i = 0; i < numByte + 1; i++) {
 					sb.Append(" ");
