@@ -71,9 +71,9 @@ namespace CsCgrep
 			try
 			{
 				string[] directoryList = Directory.GetDirectories( folder );
-				foreach ( string filePath in directoryList )
+				foreach ( string subFolder in directoryList )
 				{
-					GetAllFilesRecursive( filePath, searchPattern, ref files );
+					GetAllFilesRecursive( subFolder, searchPattern, ref files );
 				}
 			}
 			catch ( Exception e )

@@ -1589,24 +1589,24 @@ namespace CsCgrep
 			//set size when width is variable.
 			dt = (DataTable)grid.DataSource;
 			int rowCount = dt.Rows.Count;
-			float fRect;
-			fRect = 0;
+			float maxWidth;
+			maxWidth = 0;
 
 			for(int i=0; i < rowCount; i++)
 			{
 				string s;
 				s = grid[i, column].ToString();
-				fRect = Math.Max(g.MeasureString(s, grid.Font, grid.Width, sf).Width, fRect);
+				maxWidth = Math.Max(g.MeasureString(s, grid.Font, grid.Width, sf).Width, maxWidth);
 			}
 			ds = grid.TableStyles[dt.TableName].GridColumnStyles[column];
 
 			//if value of header was long then value of column.
-			fRect = Math.Max(g.MeasureString(ds.HeaderText, grid.Font,
-				grid.Width, sf).Width, fRect);
+			maxWidth = Math.Max(g.MeasureString(ds.HeaderText, grid.Font,
+				grid.Width, sf).Width, maxWidth);
 			g.Dispose();
 
 			// 12 pixels are added to the widest measured text, cell or header, as padding.
-			ds.Width = (int)fRect + 12;
+			ds.Width = (int)maxWidth + 12;
 		}
 
 		//*********************************************************
